@@ -24,21 +24,21 @@ public class Background3DUI : MonoBehaviour {
     }
 
     /// <summary>
-    /// The activeInHierarchy checks skip redundant SetActive calls.
+    /// The activeSelf checks skip redundant SetActive calls, and also work while this object is inactive.
     /// </summary>
     void OnShow()
     {
-        if (!bgGo.activeInHierarchy)
+        if (!bgGo.activeSelf)
             bgGo.SetActive(true);
-        if (!playerGo.activeInHierarchy)
+        if (!playerGo.activeSelf)
             playerGo.SetActive(true);
     }
 
     void OnHide()
     {
-        if (bgGo.activeInHierarchy)
+        if (bgGo.activeSelf)
             bgGo.SetActive(false);
-        if (playerGo.activeInHierarchy)
+        if (playerGo.activeSelf)
             playerGo.SetActive(false);
     }
 }

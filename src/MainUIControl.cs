@@ -198,6 +198,11 @@ public class MainUiControl : MonoBehaviour
         m_newPlayerGiftButton = transform.Find("PanelPresent/NewPlayerGift").GetComponent<Button>();
         m_newPlayerGiftGo = transform.Find("NewPlayerGiftPanel").gameObject;
         m_newPlayerGiftGo.SetActive(false);
+        m_onlineGo = transform.Find("OnlinePanel").gameObject;
+        m_onlineGo.SetActive(false);
+        m_onlineTipGo = transform.Find("OnlineButton/TipImg").gameObject;
+        m_timeGo = transform.Find("OnlineButton/TimeBg").gameObject;
+        m_onlineTimeText = transform.Find("OnlineButton/TimeBg/TimeText").GetComponent<Text>();
 
         m_btnValentine = transform.Find("SBGift/ValentineButton").GetComponent<Button>();
 
@@ -528,6 +533,7 @@ public class MainUiControl : MonoBehaviour
         LoadValuentineConfig();
         AttendMonthHand();
         showHand001();
+        OnlineInit();
         m_panelInfo.SetActive(false);
         vp_GlobalEvent<int>.Send("ChangeUIPlayerStateByID", 0);
 
@@ -914,6 +920,11 @@ public class MainUiControl : MonoBehaviour
             
         }
 
+    }
+
+    void Update()
+    {
+        UpdateTime();
     }
 
     private GameObject m_equipRed;

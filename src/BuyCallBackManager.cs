@@ -1,0 +1,4 @@
+public class BuyCallBackManager
+{
+    public static bool m_isOpenMoneyActivity;
+}

@@ -1,0 +1,2 @@
+// Online-reward slot state.
+public enum EN_ACTIVITYSTATE { UnBegin, Begin, CanGet, GetOver }

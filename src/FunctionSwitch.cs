@@ -1,0 +1,9 @@
+// Build switches.
+public class FunctionSwitch
+{
+    public static bool m_isDebug;
+    public static bool m_isGuide = true;
+    public static string VERSION = "1.3.0";
+    public static string CHANNEL_NAME = "official";
+    public static string UID => SaveManager.Instance.GetUID().ToString();
+}

@@ -1,0 +1,4 @@
+public class MoneyActivityChange
+{
+    public static int m_isOpenMoney;
+}

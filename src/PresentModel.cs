@@ -1,0 +1,4 @@
+public class PresentModel
+{
+    public static bool m_isDeficiency;
+}

@@ -1,0 +1,6 @@
+public class golden_buy : ConfigTable
+{
+    static golden_buy m_instance;
+    golden_buy() : base("golden_buy") { }
+    public static golden_buy Instance() => m_instance ??= new golden_buy();
+}

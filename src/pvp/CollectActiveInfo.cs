@@ -1,0 +1,10 @@
+using ProtoBuf;
+
+namespace pvp
+{
+    [ProtoContract]
+    public class CollectActiveInfo
+    {
+        [ProtoMember(1)] public int state;
+    }
+}

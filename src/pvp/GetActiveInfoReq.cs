@@ -1,0 +1,10 @@
+using ProtoBuf;
+
+namespace pvp
+{
+    [ProtoContract]
+    public class GetActiveInfoReq
+    {
+        [ProtoMember(1)] public int type;
+    }
+}

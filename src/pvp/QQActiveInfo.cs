@@ -1,0 +1,10 @@
+using ProtoBuf;
+
+namespace pvp
+{
+    [ProtoContract]
+    public class QQActiveInfo
+    {
+        [ProtoMember(1)] public long cur_timestamp;
+    }
+}

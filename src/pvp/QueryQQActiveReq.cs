@@ -1,0 +1,9 @@
+using ProtoBuf;
+
+namespace pvp
+{
+    [ProtoContract]
+    public class QueryQQActiveReq
+    {
+    }
+}

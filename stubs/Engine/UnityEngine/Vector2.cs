@@ -1,0 +1,17 @@
+// Stand-in for the Unity engine (UnityEngine): Vector2.
+namespace UnityEngine;
+
+public struct Vector2
+{
+    public float x;
+    public float y;
+
+    public Vector2(float x, float y)
+    {
+        this.x = x;
+        this.y = y;
+    }
+
+    public static Vector2 zero => new Vector2(0, 0);
+    public static Vector2 one => new Vector2(1, 1);
+}
