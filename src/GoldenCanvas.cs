@@ -82,6 +82,7 @@ public class GoldenCanvas : MonoBehaviour
         {
             m_goldButton.interactable = true;
             m_goldText.text = "剩余挑战次数：" + SaveManager.Instance.LoadGoldenTimes(EN_MODETYPE.E_Golden1).ToString();
+            m_goldText.gameObject.SetActive(true);
         }
         else
         {
@@ -96,6 +97,7 @@ public class GoldenCanvas : MonoBehaviour
             m_crackButton.interactable = true;
             m_crackLock.SetActive(false);
             m_crackText.text = "剩余挑战次数：" + SaveManager.Instance.LoadGoldenTimes(EN_MODETYPE.E_Golden2).ToString();
+            m_crackText.gameObject.SetActive(true);
         }
         else
         {
@@ -111,6 +113,7 @@ public class GoldenCanvas : MonoBehaviour
             m_zombieButton.interactable = true;
             m_zombieLock.SetActive(false);
             m_zombieText.text = "剩余挑战次数：" + SaveManager.Instance.LoadGoldenTimes(EN_MODETYPE.E_Golden3).ToString();
+            m_zombieText.gameObject.SetActive(true);
         }
         else
         {
@@ -126,6 +129,7 @@ public class GoldenCanvas : MonoBehaviour
             m_blastButton.interactable = true;
             m_blastLock.SetActive(false);
             m_blastText.text = "剩余挑战次数：" + SaveManager.Instance.LoadGoldenTimes(EN_MODETYPE.E_Golden4).ToString();
+            m_blastText.gameObject.SetActive(true);
         }
         else
         {

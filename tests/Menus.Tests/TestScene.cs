@@ -14,7 +14,7 @@ static class TestScene
 
     public static void Reset()
     {
-        PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), "menus-tests-playerprefs.json");
+        PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), "menus-tests-" + System.Environment.ProcessId + ".json");
         PlayerPrefs.DeleteAll();
         UnityPlayer.Reset();
         ServerAdress.AllAddress = "http://127.0.0.1:" + FreePort() + "/";
