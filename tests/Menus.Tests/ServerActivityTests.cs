@@ -1,0 +1,155 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using Xunit;
+using UnityEngine;
+using static GlobalData;
+using static TestScene;
+
+public class ServerActivityTests : IDisposable
+{
+    const string C = "click CollectionActivityButton", T = "click SBGift/TurnActButton", Q = "click QQButton", L = "load MainUiControl";
+    bool m_debug = Debug.isDebugBuild, m_c = m_collectionActivityIsOpen, m_t = m_turnActivityIsOpen, m_q = m_qqActivityIsOpen;
+    DateTime m_date = SignInManager.m_serverDate;
+    List<object> m_got = new List<object>();
+
+    public ServerActivityTests()
+    {
+        Reset();
+        SignInManager.m_serverDate = DateTime.MinValue;
+        m_collectionActivityIsOpen = m_turnActivityIsOpen = m_qqActivityIsOpen = true;
+    }
+
+    public void Dispose()
+    {
+        Debug.isDebugBuild = m_debug;
+        m_collectionActivityIsOpen = m_c;
+        m_turnActivityIsOpen = m_t;
+        m_qqActivityIsOpen = m_q;
+        SignInManager.m_serverDate = m_date;
+    }
+
+    void Listen(string e, string type) =>
+        GetType().GetMethod("On", BindingFlags.NonPublic | BindingFlags.Instance).MakeGenericMethod(typeof(MainUiControl).Assembly.GetType("pvp." + type)).Invoke(this, new object[] { e });
+    void On<A>(string e) => vp_GlobalEvent<A>.Register(e, a => m_got.Add(a));
+
+    static string NoServer(string click)
+    {
+        Reset();
+        return Run(L, click);
+    }
+
+    [Fact]
+    public void LoadGetsServerTimeOrOpensWithoutIt()
+    {
+        Assert.DoesNotContain("error", Run(L));
+        Assert.Equal(DateTime.MinValue, SignInManager.m_serverDate);
+        Assert.False(Find("SBGift/ValentineButton").activeSelf);
+        Reset();
+        Server().SetClock(new DateTime(2027, 2, 17, 12, 0, 0));
+        Assert.DoesNotContain("error", Run(L));
+        Assert.Equal(new DateTime(2027, 2, 17), SignInManager.m_serverDate);
+        Assert.False(Find("SBGift/ValentineButton").activeSelf);
+    }
+
+    [Fact]
+    public void ValentineButtonInWindowOpensUi()
+    {
+        Server().SetClock(new DateTime(2027, 2, 10, 12, 0, 0));
+        Run(L, "click SBGift/ValentineButton");
+        Assert.NotNull(Find("ValentineActivity(Clone)"));
+    }
+
+    [Fact]
+    public void CollectionOpensPopupAtLevelTen()
+    {
+        Server().m_collectId = 5;
+        PlayerPrefs.SetInt("unlock_level_1", 10);
+        Listen(EventName.REFRESH_COLLECTION_ACT, "CollectActiveInfo");
+        Run(L, C);
+        Assert.NotNull(Find("e_CollectionActivity(Clone)"));
+        Assert.Single(m_got);
+        Assert.Equal(5, PlayerPrefs.GetInt("collect_act_id"));
+    }
+
+    [Fact]
+    public void CollectionLevelLockStatesNoReply()
+    {
+        var s = Server();
+        Assert.Contains("通关第二章开启", Run(L, C));
+        Assert.Null(Find("e_CollectionActivity(Clone)"));
+        Debug.isDebugBuild = true;
+        Run(C);
+        Assert.NotNull(Find("e_CollectionActivity(Clone)"));
+        s.m_collectState = 2;
+        Assert.Contains("活动未开启", Run(C));
+        Assert.False(m_collectionActivityIsOpen);
+        s.m_collectState = 4;
+        m_collectionActivityIsOpen = true;
+        Assert.Contains("活动已经结束", Run(C));
+        Assert.False(m_collectionActivityIsOpen);
+        Assert.Contains("ignored", NoServer(C));
+        m_collectionActivityIsOpen = true;
+        Assert.Contains("网络异常", NoServer(C));
+    }
+
+    [Fact]
+    public void TurnActNewRoundResetsItemOpensCanvas()
+    {
+        Server().m_turnId = 7;
+        PlayerPrefs.SetInt("item_7002", 3);
+        Run(L, T);
+        Assert.Equal(7, PlayerPrefs.GetInt("turn_act_id"));
+        Assert.Equal(0, PlayerPrefs.GetInt("item_7002"));
+        Assert.True(Find("TurnActCanvas(Clone)").activeSelf);
+        PlayerPrefs.SetInt("item_7002", 3);
+        Run(T);
+        Assert.Equal(3, PlayerPrefs.GetInt("item_7002"));
+    }
+
+    [Fact]
+    public void TurnActStatesAndNoReply()
+    {
+        var s = Server();
+        s.m_turnState = 3;
+        Assert.Contains("活动未开启", Run(L, T));
+        Assert.False(m_turnActivityIsOpen);
+        s.m_turnState = 4;
+        Assert.Contains("活动已经结束", Run(T));
+        Assert.False(m_turnActivityIsOpen);
+        Assert.Contains("ignored", NoServer(T));
+        m_turnActivityIsOpen = true;
+        Assert.Contains("网络异常", NoServer(T));
+    }
+
+    [Fact]
+    public void QQOpensBoardSavesFirstTimeCloseHides()
+    {
+        var s = Server();
+        Listen(EventName.REFRESH_QQ, "QQActiveInfo");
+        Run(L, Q);
+        string first = PlayerPrefs.GetString("qq_time");
+        s.SetClock(DateTime.Now.AddDays(1));
+        Run(Q);
+        Assert.NotEmpty(first);
+        Assert.Equal(first, PlayerPrefs.GetString("qq_time"));
+        Assert.NotNull(Find("e_QQBoard(Clone)"));
+        Assert.Equal(2, m_got.Count);
+        Run("target MainUiControl CLOSE_QQ");
+        Assert.False(Find("QQButton").activeSelf);
+    }
+
+    [Fact]
+    public void QQButtonOnlyOpenNotExchangedNoReply()
+    {
+        Assert.Contains("网络异常", Run(L, Q));
+        Reset();
+        PlayerPrefs.SetInt("qq_exchanged", 1);
+        Run(L);
+        Assert.False(Find("QQButton").activeSelf);
+        Reset();
+        m_qqActivityIsOpen = false;
+        Run(L);
+        Assert.False(Find("QQButton").activeSelf);
+    }
+}
