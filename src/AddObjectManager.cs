@@ -1,10 +1,7 @@
 using UnityEngine;
 
-public class AddObjectManager
+public class AddObjectManager : SingletonCS<AddObjectManager>
 {
-    static AddObjectManager m_instance;
-    public static AddObjectManager Instance => m_instance ??= new AddObjectManager();
-
     public void AddObjectByObjectInfo(GameDefine.ObjectInfo info, int source)
     {
         PlayerDataManager player = PlayerDataManager.GetInstance();

@@ -1,11 +1,8 @@
 using pvp;
 using UnityEngine;
 
-public class CollectionManager
+public class CollectionManager : SingletonCS<CollectionManager>
 {
-    static CollectionManager m_instance;
-    public static CollectionManager Instance => m_instance ??= new CollectionManager();
-
     public CollectActiveInfo CollectActivityInfo;
 
     // A newest id other than the saved one starts a new round of the collection activity.

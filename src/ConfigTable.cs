@@ -16,11 +16,38 @@ public class ConfigTable
             m_rows.Add(lines[i].Split(','));
     }
 
-    public int num() => m_rows.Count;
-    public string get(int row, string col) => m_rows[row][Array.IndexOf(m_cols, col)];
-    public int getInt(int row, string col) => int.Parse(get(row, col));
-    public float getFloat(int row, string col) => float.Parse(get(row, col));
-    public string getById(string id, string col) => get(m_rows.FindIndex(r => r[0] == id), col);
-    public int getIntById(string id, string col) => int.Parse(getById(id, col));
-    public float getFloatById(string id, string col) => float.Parse(getById(id, col));
+    public int num()
+    {
+        return m_rows.Count;
+    }
+
+    public string get(int row, string col)
+    {
+        return m_rows[row][Array.IndexOf(m_cols, col)];
+    }
+
+    public int getInt(int row, string col)
+    {
+        return int.Parse(get(row, col));
+    }
+
+    public float getFloat(int row, string col)
+    {
+        return float.Parse(get(row, col));
+    }
+
+    public string getById(string id, string col)
+    {
+        return get(m_rows.FindIndex(r => r[0] == id), col);
+    }
+
+    public int getIntById(string id, string col)
+    {
+        return int.Parse(getById(id, col));
+    }
+
+    public float getFloatById(string id, string col)
+    {
+        return float.Parse(getById(id, col));
+    }
 }

@@ -6,16 +6,41 @@ public class DataReportManager
     public enum EN_ITEMSOURCE { ITEM_MAINGIFT, ITEM_golden_1Push, ITEM_golden_2Push, ITEM_golden_3Push }
 
     static DataReportManager m_instance;
-    public static DataReportManager instance => m_instance ??= new DataReportManager();
 
-    EN_ITEMSOURCE m_popPlace;
-    public EN_ITEMSOURCE POP_PLACE
+    public static DataReportManager instance
     {
-        get => m_popPlace;
-        set { m_popPlace = value; Debug.Log("report pop place " + value); }
+        get
+        {
+            if (m_instance == null)
+                m_instance = new DataReportManager();
+            return m_instance;
+        }
     }
 
-    public void RecordFightButton(string name) => Debug.Log("report fight button " + name);
-    public void RecordButton(string name) => Debug.Log("report button " + name);
-    public void useDiamond(BuyManager.EN_KindType kind, int cost, int left) => Debug.Log("report diamonds used " + kind + " " + cost + ", left " + left);
+    EN_ITEMSOURCE m_popPlace;
+
+    public EN_ITEMSOURCE POP_PLACE
+    {
+        get { return m_popPlace; }
+        set
+        {
+            m_popPlace = value;
+            Debug.Log("report pop place " + value);
+        }
+    }
+
+    public void RecordFightButton(string name)
+    {
+        Debug.Log("report fight button " + name);
+    }
+
+    public void RecordButton(string name)
+    {
+        Debug.Log("report button " + name);
+    }
+
+    public void useDiamond(BuyManager.EN_KindType kind, int cost, int left)
+    {
+        Debug.Log("report diamonds used " + kind + " " + cost + ", left " + left);
+    }
 }

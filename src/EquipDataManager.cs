@@ -1,12 +1,9 @@
 using UnityEngine;
 
 // Equipment slots 0..EQUIP_NUM-1; level L upgrades for Config/upgrade.csv row L's equip_gold (no row: max level).
-public class EquipDataManager
+public class EquipDataManager : SingletonCS<EquipDataManager>
 {
     public const int EQUIP_NUM = 4;
-
-    static EquipDataManager m_instance;
-    public static EquipDataManager Instance => m_instance ??= new EquipDataManager();
 
     ConfigTable m_cost = new ConfigTable("upgrade");
 

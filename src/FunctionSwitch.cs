@@ -5,5 +5,9 @@ public class FunctionSwitch
     public static bool m_isGuide = true;
     public static string VERSION = "1.3.0";
     public static string CHANNEL_NAME = "official";
-    public static string UID => SaveManager.Instance.GetUID().ToString();
+
+    public static string UID
+    {
+        get { return SaveManager.Instance.GetUID().ToString(); }
+    }
 }

@@ -17,5 +17,8 @@ public class GameDefine
     // The Valentine activity runs from 10 February 00:00 to 16 February 23:59:59, every year.
     public const int VALENTINE_MONTH = 2, VALENTINE_FIRST_DAY = 10, VALENTINE_LAST_DAY = 16;
 
-    public static bool CheckActive(DateTime time) => time.Month == VALENTINE_MONTH && time.Day >= VALENTINE_FIRST_DAY && time.Day <= VALENTINE_LAST_DAY;
+    public static bool CheckActive(DateTime time)
+    {
+        return time.Month == VALENTINE_MONTH && time.Day >= VALENTINE_FIRST_DAY && time.Day <= VALENTINE_LAST_DAY;
+    }
 }

@@ -17,7 +17,7 @@ public class GlobalData
     // Saved, so the last played version survives restarts.
     public static string m_lastversion
     {
-        get => PlayerPrefs.GetString("last_version");
-        set => PlayerPrefs.SetString("last_version", value);
+        get { return PlayerPrefs.GetString("last_version"); }
+        set { PlayerPrefs.SetString("last_version", value); }
     }
 }

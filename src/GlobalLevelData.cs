@@ -1,13 +1,17 @@
 // What the loading scene starts.
-public class GlobalLevelData
+public class GlobalLevelData : SingletonCS<GlobalLevelData>
 {
-    static GlobalLevelData m_instance;
-    public static GlobalLevelData Instance => m_instance ??= new GlobalLevelData();
-
     public EN_MODETYPE m_modeType;
     public int m_scrollLevelCount;
     public string m_curScene;
 
-    public void SetModeType(EN_MODETYPE type) => m_modeType = type;
-    public void SetScrollLevelCount(int count) => m_scrollLevelCount = count;
+    public void SetModeType(EN_MODETYPE type)
+    {
+        m_modeType = type;
+    }
+
+    public void SetScrollLevelCount(int count)
+    {
+        m_scrollLevelCount = count;
+    }
 }

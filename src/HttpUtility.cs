@@ -3,11 +3,8 @@ using System.Globalization;
 using BestHTTP;
 using Network;
 
-public class HttpUtility
+public class HttpUtility : SingletonCS<HttpUtility>
 {
-    static HttpUtility m_instance;
-    public static HttpUtility Instance => m_instance ??= new HttpUtility();
-
     public HTTPRequest GetTimeHttp()
     {
         return new HTTPRequest(new Uri(ServerAdress.AllAddress + "time"), HTTPMethods.Post, null);

@@ -1,14 +1,7 @@
 using UnityEngine;
 
-public class MainSceneControl
+public class MainSceneControl : SingletonCS<MainSceneControl>
 {
-    static MainSceneControl m_instance;
-
-    public static MainSceneControl Instance
-    {
-        get { return m_instance ?? (m_instance = new MainSceneControl()); }
-    }
-
     public GameObject InstantiateActivity()
     {
         Debug.Log("menu: activity centre");

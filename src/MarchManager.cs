@@ -1,11 +1,8 @@
 using pvp;
 using UnityEngine;
 
-public class MarchManager
+public class MarchManager : SingletonCS<MarchManager>
 {
-    static MarchManager m_instance;
-    public static MarchManager Instance => m_instance ??= new MarchManager();
-
     public void ReHttpRequest()
     {
         CommitMarchScoreReq req = new CommitMarchScoreReq();

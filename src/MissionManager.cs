@@ -1,11 +1,8 @@
 using UnityEngine;
 
 // Missions in Config/mission.csv (id, type, target); a mission is done when its saved progress reaches the target.
-public class MissionManager
+public class MissionManager : SingletonCS<MissionManager>
 {
-    static MissionManager m_instance;
-    public static MissionManager Instance => m_instance ??= new MissionManager();
-
     ConfigTable m_table = new ConfigTable("mission");
 
     public bool IsAnyMissionCompleteNotGetByType(MissionDataManager.EN_MissionType type)

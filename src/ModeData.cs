@@ -10,7 +10,18 @@ public class ModeData
         m_mode = mode;
     }
 
-    public int LockState => PlayerPrefs.GetInt("lock_state_" + m_mode);
-    public int GetUnlockLevel() => PlayerPrefs.GetInt("unlock_level_" + m_mode, 1);
-    public bool GetlevelIsUnlock(int level) => level <= GetUnlockLevel();
+    public int LockState
+    {
+        get { return PlayerPrefs.GetInt("lock_state_" + m_mode); }
+    }
+
+    public int GetUnlockLevel()
+    {
+        return PlayerPrefs.GetInt("unlock_level_" + m_mode, 1);
+    }
+
+    public bool GetlevelIsUnlock(int level)
+    {
+        return level <= GetUnlockLevel();
+    }
 }

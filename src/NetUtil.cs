@@ -1,11 +1,8 @@
 using System;
 using pvp;
 
-public class NetUtil
+public class NetUtil : SingletonCS<NetUtil>
 {
-    static NetUtil m_instance;
-    public static NetUtil Instance => m_instance ??= new NetUtil();
-
     // activeType: 1 collection activity, 2 turntable activity.
     public void GetActivityState(Action<uint, byte[]> callback, int activeType, int timeoutSeconds, bool showLoading)
     {

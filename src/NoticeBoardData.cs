@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public class NoticeBoardData
+public class NoticeBoardData : SingletonCS<NoticeBoardData>
 {
     public class NoticeData
     {
@@ -9,18 +9,11 @@ public class NoticeBoardData
         public string m_content;
     }
 
-    static NoticeBoardData m_instance;
-
-    public static NoticeBoardData Instance
-    {
-        get { return m_instance ?? (m_instance = new NoticeBoardData()); }
-    }
-
     public List<NoticeData> NoticeList = new List<NoticeData>();
     public List<Transform> NoticeBoardList = new List<Transform>();
 
     // This session's notices come from the notice table.
-    NoticeBoardData()
+    public NoticeBoardData()
     {
         ConfigTable notice = new ConfigTable("notice");
         for (int i = 0; i < notice.num(); i++)

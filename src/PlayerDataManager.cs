@@ -10,19 +10,46 @@ public class PlayerDataManager
     }
 
     static PlayerDataManager m_instance;
-    public static PlayerDataManager GetInstance() => m_instance ??= new PlayerDataManager();
 
-    public int Diamonds { get => PlayerPrefs.GetInt("diamonds"); set => PlayerPrefs.SetInt("diamonds", value); }
-    public int Gold { get => PlayerPrefs.GetInt("gold"); set => PlayerPrefs.SetInt("gold", value); }
-    public int GetPlayerLevel() => PlayerPrefs.GetInt("hero_level", 1);
+    public static PlayerDataManager GetInstance()
+    {
+        if (m_instance == null)
+            m_instance = new PlayerDataManager();
+        return m_instance;
+    }
+
+    public int Diamonds
+    {
+        get { return PlayerPrefs.GetInt("diamonds"); }
+        set { PlayerPrefs.SetInt("diamonds", value); }
+    }
+
+    public int Gold
+    {
+        get { return PlayerPrefs.GetInt("gold"); }
+        set { PlayerPrefs.SetInt("gold", value); }
+    }
+
+    public int GetPlayerLevel()
+    {
+        return PlayerPrefs.GetInt("hero_level", 1);
+    }
 
     // Owned weapons; weapon 1001 is owned from the start.
-    public List<WeaponData> P_weaponData => PlayerPrefs.GetString("weapons", "1001").Split('|').Select(id => new WeaponData { m_weaponID = int.Parse(id) }).ToList();
+    public List<WeaponData> P_weaponData
+    {
+        get { return PlayerPrefs.GetString("weapons", "1001").Split('|').Select(id => new WeaponData { m_weaponID = int.Parse(id) }).ToList(); }
+    }
 
     // Every member reads the save on each call, so there is nothing to load here.
-    public void initPlayerData() { }
+    public void initPlayerData()
+    {
+    }
 
-    public bool HaveWeapon(int id) => P_weaponData.Exists(w => w.m_weaponID == id);
+    public bool HaveWeapon(int id)
+    {
+        return P_weaponData.Exists(w => w.m_weaponID == id);
+    }
 
     public void AddWeapon(int id)
     {

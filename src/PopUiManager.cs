@@ -13,7 +13,9 @@ public class PopUiManager
 
     public static PopUiManager GetInstance()
     {
-        return m_instance ?? (m_instance = new PopUiManager());
+        if (m_instance == null)
+            m_instance = new PopUiManager();
+        return m_instance;
     }
 
     public GameObject ShowPopUI(EN_PopType type, bool isMask)

@@ -1,10 +1,7 @@
 using System;
 
-public class PushManager
+public class PushManager : SingletonCS<PushManager>
 {
-    static PushManager m_instance;
-    public static PushManager Instance => m_instance ??= new PushManager();
-
     ConfigTable m_table = new ConfigTable("push_point");
 
     public static void PushWeaponTip(int[] weaponIds)

@@ -22,15 +22,12 @@ using UnityEngine;
 //   vip, mission_progress_<id>, mission_taken_<id>, guide_step (0 = no tutorial running),
 //   act_day (yyyy-MM-dd the act_ keys belong to; cleared on another day), act_progress_<mode>, act_taken_<mode>,
 //   money_activity_open, money_activity_rmb, last_version, collect_act_id, march_score.
-public class SaveManager
+public class SaveManager : SingletonCS<SaveManager>
 {
-    static SaveManager m_instance;
-    public static SaveManager Instance => m_instance ??= new SaveManager();
-
     public ModeData[] ModeGroup = Enumerable.Range(0, 6).Select(i => new ModeData(i)).ToArray();
     public int[] m_onlineCondition;
 
-    SaveManager()
+    public SaveManager()
     {
         ConfigTable online = new ConfigTable("online_reward");
         m_onlineCondition = Enumerable.Range(0, online.num()).Select(i => online.getInt(i, "time")).ToArray();
@@ -42,12 +39,35 @@ public class SaveManager
         return date;
     }
 
-    public int LoadGoldenTimes(EN_MODETYPE type) => PlayerPrefs.GetInt("golden_times_" + type, 1);
-    public void SaveGoldenTimes(EN_MODETYPE type, int times) => PlayerPrefs.SetInt("golden_times_" + type, times);
-    public int LoadGoldenTimesBuyCount(EN_MODETYPE type) => PlayerPrefs.GetInt("golden_buy_count_" + type, 1);
-    public void SaveGoldenTimesBuyCount(EN_MODETYPE type, int count) => PlayerPrefs.SetInt("golden_buy_count_" + type, count);
-    public DateTime LoadGoldenTimesEnterTime(EN_MODETYPE type) => LoadDate("golden_enter_time_" + type);
-    public void SaveGoldenTimesEnterTime(EN_MODETYPE type, string time) => PlayerPrefs.SetString("golden_enter_time_" + type, time);
+    public int LoadGoldenTimes(EN_MODETYPE type)
+    {
+        return PlayerPrefs.GetInt("golden_times_" + type, 1);
+    }
+
+    public void SaveGoldenTimes(EN_MODETYPE type, int times)
+    {
+        PlayerPrefs.SetInt("golden_times_" + type, times);
+    }
+
+    public int LoadGoldenTimesBuyCount(EN_MODETYPE type)
+    {
+        return PlayerPrefs.GetInt("golden_buy_count_" + type, 1);
+    }
+
+    public void SaveGoldenTimesBuyCount(EN_MODETYPE type, int count)
+    {
+        PlayerPrefs.SetInt("golden_buy_count_" + type, count);
+    }
+
+    public DateTime LoadGoldenTimesEnterTime(EN_MODETYPE type)
+    {
+        return LoadDate("golden_enter_time_" + type);
+    }
+
+    public void SaveGoldenTimesEnterTime(EN_MODETYPE type, string time)
+    {
+        PlayerPrefs.SetString("golden_enter_time_" + type, time);
+    }
 
     public void ResetGoldenTimes()
     {
@@ -58,28 +78,108 @@ public class SaveManager
         }
     }
 
-    public int[] OnlineStates => Enumerable.Range(0, m_onlineCondition.Length).Select(i => PlayerPrefs.GetInt("online_state_" + i)).ToArray();
-    public void SetOnlineStates(int slot, int state) => PlayerPrefs.SetInt("online_state_" + slot, state);
-    public int OnlineTime => PlayerPrefs.GetInt("online_time");
+    public int[] OnlineStates
+    {
+        get { return Enumerable.Range(0, m_onlineCondition.Length).Select(i => PlayerPrefs.GetInt("online_state_" + i)).ToArray(); }
+    }
 
-    public DateTime loadSignInDate() => LoadDate("sign_in_date");
-    public bool IsAttToday() => loadSignInDate().Date == (SignInManager.m_serverDate == DateTime.MinValue ? DateTime.Now : SignInManager.m_serverDate).Date;
-    public void ClearSignInDate() => PlayerPrefs.DeleteKey("sign_in_date");
+    public void SetOnlineStates(int slot, int state)
+    {
+        PlayerPrefs.SetInt("online_state_" + slot, state);
+    }
 
-    public bool HaveRole(int role) => role == 1 || PlayerPrefs.GetInt("have_role_" + role) == 1;
-    public int LoadRole() => PlayerPrefs.GetInt("role", 1);
-    public void SaveRole(int role) => PlayerPrefs.SetInt("role", role);
+    public int OnlineTime
+    {
+        get { return PlayerPrefs.GetInt("online_time"); }
+    }
 
-    public int GetMaxLevel() => ModeGroup[1].GetUnlockLevel();
-    public int GetNotice() => PlayerPrefs.GetInt("notice");
-    public void ResetLuckValue(int kind) => PlayerPrefs.DeleteKey("luck_value_" + kind);
-    public int CurDrone() => PlayerPrefs.GetInt("drone");
-    public int GetCollectDropID() => PlayerPrefs.GetInt("collect_drop_id", 1);
-    public bool IsQQExchanged() => PlayerPrefs.GetInt("qq_exchanged") == 1;
-    public int GetUID() => PlayerPrefs.GetInt("uid");
-    public int GetTurnActID() => PlayerPrefs.GetInt("turn_act_id");
-    public void SaveTurnActID(int id) => PlayerPrefs.SetInt("turn_act_id", id);
-    public string GetQQtTime() => PlayerPrefs.GetString("qq_time");
-    public void SaveQQTime(string time) => PlayerPrefs.SetString("qq_time", time);
-    public void ClearAllData() => PlayerPrefs.DeleteAll();
+    public DateTime loadSignInDate()
+    {
+        return LoadDate("sign_in_date");
+    }
+
+    public bool IsAttToday()
+    {
+        return loadSignInDate().Date == (SignInManager.m_serverDate == DateTime.MinValue ? DateTime.Now : SignInManager.m_serverDate).Date;
+    }
+
+    public void ClearSignInDate()
+    {
+        PlayerPrefs.DeleteKey("sign_in_date");
+    }
+
+    public bool HaveRole(int role)
+    {
+        return role == 1 || PlayerPrefs.GetInt("have_role_" + role) == 1;
+    }
+
+    public int LoadRole()
+    {
+        return PlayerPrefs.GetInt("role", 1);
+    }
+
+    public void SaveRole(int role)
+    {
+        PlayerPrefs.SetInt("role", role);
+    }
+
+    public int GetMaxLevel()
+    {
+        return ModeGroup[1].GetUnlockLevel();
+    }
+
+    public int GetNotice()
+    {
+        return PlayerPrefs.GetInt("notice");
+    }
+
+    public void ResetLuckValue(int kind)
+    {
+        PlayerPrefs.DeleteKey("luck_value_" + kind);
+    }
+
+    public int CurDrone()
+    {
+        return PlayerPrefs.GetInt("drone");
+    }
+
+    public int GetCollectDropID()
+    {
+        return PlayerPrefs.GetInt("collect_drop_id", 1);
+    }
+
+    public bool IsQQExchanged()
+    {
+        return PlayerPrefs.GetInt("qq_exchanged") == 1;
+    }
+
+    public int GetUID()
+    {
+        return PlayerPrefs.GetInt("uid");
+    }
+
+    public int GetTurnActID()
+    {
+        return PlayerPrefs.GetInt("turn_act_id");
+    }
+
+    public void SaveTurnActID(int id)
+    {
+        PlayerPrefs.SetInt("turn_act_id", id);
+    }
+
+    public string GetQQtTime()
+    {
+        return PlayerPrefs.GetString("qq_time");
+    }
+
+    public void SaveQQTime(string time)
+    {
+        PlayerPrefs.SetString("qq_time", time);
+    }
+
+    public void ClearAllData()
+    {
+        PlayerPrefs.DeleteAll();
+    }
 }

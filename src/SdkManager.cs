@@ -4,7 +4,9 @@ public class SdkManager
 
     public static SdkManager GetInstance()
     {
-        return m_instance ?? (m_instance = new SdkManager());
+        if (m_instance == null)
+            m_instance = new SdkManager();
+        return m_instance;
     }
 
     public bool isShowCheap

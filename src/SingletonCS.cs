@@ -4,6 +4,11 @@ public class SingletonCS<T> where T : class, new()
 
     public static T Instance
     {
-        get { return m_instance ?? (m_instance = new T()); }
+        get
+        {
+            if (m_instance == null)
+                m_instance = new T();
+            return m_instance;
+        }
     }
 }

@@ -1,9 +1,6 @@
 using pvp;
 
-public class TurnActManager
+public class TurnActManager : SingletonCS<TurnActManager>
 {
-    static TurnActManager m_instance;
-    public static TurnActManager Instance => m_instance ??= new TurnActManager();
-
     public TurntableActiveInfo TurnActivityInfo;
 }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 // Daily activities from Config/ud_act.csv (id = ACT_MODE, days = open weekdays 0 Sunday..6, target = task goal).
-public class UDActMgr
+public class UDActMgr : SingletonCS<UDActMgr>
 {
     public enum ACT_MODE { ACT_DAY_TURN = 1, ACT_DOUBLE_PROB }
 
@@ -14,9 +14,6 @@ public class UDActMgr
         public int m_progress;
         public bool m_taken;
     }
-
-    static UDActMgr m_instance;
-    public static UDActMgr Instance => m_instance ??= new UDActMgr();
 
     ConfigTable m_table = new ConfigTable("ud_act");
     public List<Act> m_openActList;
@@ -56,7 +53,13 @@ public class UDActMgr
     }
 
     // A task of the open activity is done and its reward not taken.
-    public static bool CheckActTask(int mode, Act act) => act != null && act.m_mode == mode && act.m_progress >= act.m_target && !act.m_taken;
+    public static bool CheckActTask(int mode, Act act)
+    {
+        return act != null && act.m_mode == mode && act.m_progress >= act.m_target && !act.m_taken;
+    }
 
-    public static Act GetActByMode(int mode) => Instance.m_openActList.Find(act => act.m_mode == mode);
+    public static Act GetActByMode(int mode)
+    {
+        return Instance.m_openActList.Find(act => act.m_mode == mode);
+    }
 }

@@ -6,7 +6,16 @@ public class WeaponDataManager
     public const int WEAPON_TYPE_NUM = 4;
 
     static WeaponDataManager m_instance;
-    public static WeaponDataManager instance => m_instance ??= new WeaponDataManager();
+
+    public static WeaponDataManager instance
+    {
+        get
+        {
+            if (m_instance == null)
+                m_instance = new WeaponDataManager();
+            return m_instance;
+        }
+    }
 
     ConfigTable m_weapon = new ConfigTable("weapon");
     ConfigTable m_cost = new ConfigTable("upgrade");

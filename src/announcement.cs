@@ -1,6 +1,15 @@
 public class announcement : ConfigTable
 {
     static announcement m_instance;
-    announcement() : base("announcement") { }
-    public static announcement Instance() => m_instance ??= new announcement();
+
+    announcement() : base("announcement")
+    {
+    }
+
+    public static announcement Instance()
+    {
+        if (m_instance == null)
+            m_instance = new announcement();
+        return m_instance;
+    }
 }
