@@ -1,15 +1,3 @@
-public class announcement : ConfigTable
+public class announcement : GameTable<announcement>
 {
-    static announcement m_instance;
-
-    announcement() : base("announcement")
-    {
-    }
-
-    public static announcement Instance()
-    {
-        if (m_instance == null)
-            m_instance = new announcement();
-        return m_instance;
-    }
 }

@@ -1,15 +1,3 @@
-public class hero : ConfigTable
+public class hero : GameTable<hero>
 {
-    static hero m_instance;
-
-    hero() : base("hero")
-    {
-    }
-
-    public static hero Instance()
-    {
-        if (m_instance == null)
-            m_instance = new hero();
-        return m_instance;
-    }
 }

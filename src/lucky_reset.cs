@@ -1,15 +1,3 @@
-public class lucky_reset : ConfigTable
+public class lucky_reset : GameTable<lucky_reset>
 {
-    static lucky_reset m_instance;
-
-    lucky_reset() : base("lucky_reset")
-    {
-    }
-
-    public static lucky_reset Instance()
-    {
-        if (m_instance == null)
-            m_instance = new lucky_reset();
-        return m_instance;
-    }
 }
