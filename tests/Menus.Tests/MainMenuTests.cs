@@ -18,7 +18,7 @@ public class MainMenuTests : System.IDisposable
 
     static bool On(string p) => TestScene.Find(p).activeSelf;
     static string Sprite(string p) => TestScene.Find(p).GetComponent<Image>().sprite.name;
-    static string T(string p) => TestScene.Text(p);
+    static string TextOf(string p) => TestScene.Text(p);
     static string Run(params string[] c) => TestScene.Run(c);
     static string Call(string m) => Run("call MainUiControl " + m);
     static string Load() => Run("load MainUiControl");
@@ -27,7 +27,7 @@ public class MainMenuTests : System.IDisposable
     public void OpensOnEmptyAndSavedGame()
     {
         Assert.DoesNotContain("error", Load());
-        Assert.Equal("1.3.0", T("VersionText"));
+        Assert.Equal("1.3.0", TextOf("VersionText"));
         Assert.Equal("HonorShop_light", Sprite("PanelBtm/Imagefuc7"));
         Assert.True(On("NewYearGift") && On("DroneButton/uac_101(Clone)"));
         Assert.False(On("missionNewMess") || On("ServerText"));
@@ -38,7 +38,7 @@ public class MainMenuTests : System.IDisposable
         Debug.isDebugBuild = true;
         Assert.DoesNotContain("error", Load());
         Assert.True(On("DroneButton/uac_102(Clone)") && On("ServerText"));
-        Assert.Equal("UID: 4242", T("UIDText"));
+        Assert.Equal("UID: 4242", TextOf("UIDText"));
     }
 
     [Fact]
@@ -100,7 +100,7 @@ public class MainMenuTests : System.IDisposable
         Call("ShowPlayerDetail");
         Assert.Equal(-600, ((RectTransform)TestScene.Find("PanelWeapon").transform).anchoredPosition3D.x);
         Assert.True(On("PanelInfo") && !On("PanelBtm") && !On("PlayerDetailButton"));
-        Assert.Equal("4", T("PanelInfo/LevelText"));
+        Assert.Equal("4", TextOf("PanelInfo/LevelText"));
     }
 
     [Fact]
@@ -109,8 +109,8 @@ public class MainMenuTests : System.IDisposable
         Load();
         Run("click CharacterSwitchButton");
         Assert.True(On("CharacterBuy") && !On("PanelBtm"));
-        Assert.Equal("莉娜", T("infoTitle"));
-        Assert.Equal("来自特种部队的女狙击手暴击率+5%", T("InfoText") + T("AttributeText"));
+        Assert.Equal("莉娜", TextOf("infoTitle"));
+        Assert.Equal("来自特种部队的女狙击手暴击率+5%", TextOf("InfoText") + TextOf("AttributeText"));
 
         TestScene.Reset();
         PlayerPrefs.SetInt("have_role_2", 1);

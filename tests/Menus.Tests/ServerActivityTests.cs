@@ -8,7 +8,7 @@ using static TestScene;
 
 public class ServerActivityTests : IDisposable
 {
-    const string C = "click CollectionActivityButton", T = "click SBGift/TurnActButton", Q = "click QQButton", L = "load MainUiControl";
+    const string ClickCollection = "click CollectionActivityButton", ClickTurnAct = "click SBGift/TurnActButton", ClickQQ = "click QQButton", LoadMenu = "load MainUiControl";
     bool m_debug = Debug.isDebugBuild, m_c = m_collectionActivityIsOpen, m_t = m_turnActivityIsOpen, m_q = m_qqActivityIsOpen;
     DateTime m_date = SignInManager.m_serverDate;
     List<object> m_got = new List<object>();
@@ -36,18 +36,18 @@ public class ServerActivityTests : IDisposable
     static string NoServer(string click)
     {
         Reset();
-        return Run(L, click);
+        return Run(LoadMenu, click);
     }
 
     [Fact]
     public void LoadGetsServerTimeOrOpensWithoutIt()
     {
-        Assert.DoesNotContain("error", Run(L));
+        Assert.DoesNotContain("error", Run(LoadMenu));
         Assert.Equal(DateTime.MinValue, SignInManager.m_serverDate);
         Assert.False(Find("SBGift/ValentineButton").activeSelf);
         Reset();
         Server().SetClock(new DateTime(2027, 2, 17, 12, 0, 0));
-        Assert.DoesNotContain("error", Run(L));
+        Assert.DoesNotContain("error", Run(LoadMenu));
         Assert.Equal(new DateTime(2027, 2, 17), SignInManager.m_serverDate);
         Assert.False(Find("SBGift/ValentineButton").activeSelf);
     }
@@ -56,7 +56,7 @@ public class ServerActivityTests : IDisposable
     public void ValentineButtonInWindowOpensUi()
     {
         Server().SetClock(new DateTime(2027, 2, 10, 12, 0, 0));
-        Run(L, "click SBGift/ValentineButton");
+        Run(LoadMenu, "click SBGift/ValentineButton");
         Assert.NotNull(Find("ValentineActivity(Clone)"));
     }
 
@@ -66,7 +66,7 @@ public class ServerActivityTests : IDisposable
         Server().m_collectId = 5;
         PlayerPrefs.SetInt("unlock_level_1", 10);
         Listen(EventName.REFRESH_COLLECTION_ACT, "CollectActiveInfo");
-        Run(L, C);
+        Run(LoadMenu, ClickCollection);
         Assert.NotNull(Find("e_CollectionActivity(Clone)"));
         Assert.Single(m_got);
         Assert.Equal(5, PlayerPrefs.GetInt("collect_act_id"));
@@ -75,22 +75,22 @@ public class ServerActivityTests : IDisposable
     [Fact]
     public void CollectionLevelLockStatesNoReply()
     {
-        var s = Server();
-        Assert.Contains("通关第二章开启", Run(L, C));
+        GameServerOptions server = Server();
+        Assert.Contains("通关第二章开启", Run(LoadMenu, ClickCollection));
         Assert.Null(Find("e_CollectionActivity(Clone)"));
         Debug.isDebugBuild = true;
-        Run(C);
+        Run(ClickCollection);
         Assert.NotNull(Find("e_CollectionActivity(Clone)"));
-        s.m_collectState = 2;
-        Assert.Contains("活动未开启", Run(C));
+        server.m_collectState = 2;
+        Assert.Contains("活动未开启", Run(ClickCollection));
         Assert.False(m_collectionActivityIsOpen);
-        s.m_collectState = 4;
+        server.m_collectState = 4;
         m_collectionActivityIsOpen = true;
-        Assert.Contains("活动已经结束", Run(C));
+        Assert.Contains("活动已经结束", Run(ClickCollection));
         Assert.False(m_collectionActivityIsOpen);
-        Assert.Contains("ignored", NoServer(C));
+        Assert.Contains("ignored", NoServer(ClickCollection));
         m_collectionActivityIsOpen = true;
-        Assert.Contains("网络异常", NoServer(C));
+        Assert.Contains("网络异常", NoServer(ClickCollection));
     }
 
     [Fact]
@@ -98,39 +98,39 @@ public class ServerActivityTests : IDisposable
     {
         Server().m_turnId = 7;
         PlayerPrefs.SetInt("item_7002", 3);
-        Run(L, T);
+        Run(LoadMenu, ClickTurnAct);
         Assert.Equal(7, PlayerPrefs.GetInt("turn_act_id"));
         Assert.Equal(0, PlayerPrefs.GetInt("item_7002"));
         Assert.True(Find("TurnActCanvas(Clone)").activeSelf);
         PlayerPrefs.SetInt("item_7002", 3);
-        Run(T);
+        Run(ClickTurnAct);
         Assert.Equal(3, PlayerPrefs.GetInt("item_7002"));
     }
 
     [Fact]
     public void TurnActStatesAndNoReply()
     {
-        var s = Server();
-        s.m_turnState = 3;
-        Assert.Contains("活动未开启", Run(L, T));
+        GameServerOptions server = Server();
+        server.m_turnState = 3;
+        Assert.Contains("活动未开启", Run(LoadMenu, ClickTurnAct));
         Assert.False(m_turnActivityIsOpen);
-        s.m_turnState = 4;
-        Assert.Contains("活动已经结束", Run(T));
+        server.m_turnState = 4;
+        Assert.Contains("活动已经结束", Run(ClickTurnAct));
         Assert.False(m_turnActivityIsOpen);
-        Assert.Contains("ignored", NoServer(T));
+        Assert.Contains("ignored", NoServer(ClickTurnAct));
         m_turnActivityIsOpen = true;
-        Assert.Contains("网络异常", NoServer(T));
+        Assert.Contains("网络异常", NoServer(ClickTurnAct));
     }
 
     [Fact]
     public void QQOpensBoardSavesFirstTimeCloseHides()
     {
-        var s = Server();
+        GameServerOptions server = Server();
         Listen(EventName.REFRESH_QQ, "QQActiveInfo");
-        Run(L, Q);
+        Run(LoadMenu, ClickQQ);
         string first = PlayerPrefs.GetString("qq_time");
-        s.SetClock(DateTime.Now.AddDays(1));
-        Run(Q);
+        server.SetClock(DateTime.Now.AddDays(1));
+        Run(ClickQQ);
         Assert.NotEmpty(first);
         Assert.Equal(first, PlayerPrefs.GetString("qq_time"));
         Assert.NotNull(Find("e_QQBoard(Clone)"));
@@ -142,14 +142,14 @@ public class ServerActivityTests : IDisposable
     [Fact]
     public void QQButtonOnlyOpenNotExchangedNoReply()
     {
-        Assert.Contains("网络异常", Run(L, Q));
+        Assert.Contains("网络异常", Run(LoadMenu, ClickQQ));
         Reset();
         PlayerPrefs.SetInt("qq_exchanged", 1);
-        Run(L);
+        Run(LoadMenu);
         Assert.False(Find("QQButton").activeSelf);
         Reset();
         m_qqActivityIsOpen = false;
-        Run(L);
+        Run(LoadMenu);
         Assert.False(Find("QQButton").activeSelf);
     }
 }
