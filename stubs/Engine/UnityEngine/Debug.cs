@@ -14,10 +14,6 @@ public static class Debug
 
     public static void Log(object message) => Console.WriteLine(message);
 
-    public static void LogWarning(object message) => Console.WriteLine("warning: " + message);
-
-    public static void LogError(object message) => Console.WriteLine("error: " + message);
-
     // Prints the exception with the first frame of the project's own code.
     public static void LogException(Exception e)
     {

@@ -17,8 +17,6 @@ public class Object
         return original is Component component ? clone.m_components[source.m_components.IndexOf(component)] : clone;
     }
 
-    public static T Instantiate<T>(T original) where T : Object => (T)Instantiate((Object)original);
-
     public static void Destroy(Object obj)
     {
         if (obj is GameObject go && go)

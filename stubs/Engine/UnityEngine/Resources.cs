@@ -29,8 +29,6 @@ public static class Resources
         return prefab;
     }
 
-    public static T Load<T>(string path) where T : Object => Load(path) as T;
-
     internal static void Clear()
     {
         foreach (GameObject prefab in m_prefabs.Values)

@@ -11,8 +11,6 @@ public class UnityEvent
 
     public void AddListener(UnityAction call) => m_listeners.Add(call);
 
-    public void RemoveListener(UnityAction call) => m_listeners.Remove(call);
-
     public void RemoveAllListeners() => m_listeners.Clear();
 
     public void Invoke()
