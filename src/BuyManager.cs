@@ -5,13 +5,9 @@ public class BuyManager
 {
     public enum EN_KindType { e_Golden_1_Buy, e_Golden_2_Buy, e_Golden_3_Buy, e_VIPPre, e_YellowAK47, e_YellowM82A1, e_NewBiePre, e_TJPre, e_JJPre, e_BestPre, e_CheapGift, e_FQGift, e_LQGift }
 
-    static BuyManager m_instance;
-
     public static BuyManager GetInstance()
     {
-        if (m_instance == null)
-            m_instance = new BuyManager();
-        return m_instance;
+        return SingletonCS<BuyManager>.Instance;
     }
 
     public bool MoneyCheck(GameDefine.EN_UnitType type, float num)

@@ -5,16 +5,9 @@ public class DataReportManager
 {
     public enum EN_ITEMSOURCE { ITEM_MAINGIFT, ITEM_golden_1Push, ITEM_golden_2Push, ITEM_golden_3Push }
 
-    static DataReportManager m_instance;
-
     public static DataReportManager instance
     {
-        get
-        {
-            if (m_instance == null)
-                m_instance = new DataReportManager();
-            return m_instance;
-        }
+        get { return SingletonCS<DataReportManager>.Instance; }
     }
 
     EN_ITEMSOURCE m_popPlace;

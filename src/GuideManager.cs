@@ -1,12 +1,8 @@
 public class GuideManager
 {
-    static GuideManager m_instance;
-
     public static GuideManager Instance()
     {
-        if (m_instance == null)
-            m_instance = new GuideManager();
-        return m_instance;
+        return SingletonCS<GuideManager>.Instance;
     }
 
     // Activities show only outside a running tutorial.

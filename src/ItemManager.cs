@@ -2,16 +2,9 @@ using UnityEngine;
 
 public class ItemManager
 {
-    static ItemManager m_instance;
-
     public static ItemManager instance
     {
-        get
-        {
-            if (m_instance == null)
-                m_instance = new ItemManager();
-            return m_instance;
-        }
+        get { return SingletonCS<ItemManager>.Instance; }
     }
 
     public int GetItemNum(int id)

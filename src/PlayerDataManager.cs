@@ -9,13 +9,9 @@ public class PlayerDataManager
         public int m_weaponID;
     }
 
-    static PlayerDataManager m_instance;
-
     public static PlayerDataManager GetInstance()
     {
-        if (m_instance == null)
-            m_instance = new PlayerDataManager();
-        return m_instance;
+        return SingletonCS<PlayerDataManager>.Instance;
     }
 
     public int Diamonds

@@ -9,13 +9,9 @@ public class PopUiManager
         e_CheapGift, e_NoticeBoard, e_CollectionActivity, e_QQBoard, e_DiamondGift
     }
 
-    static PopUiManager m_instance;
-
     public static PopUiManager GetInstance()
     {
-        if (m_instance == null)
-            m_instance = new PopUiManager();
-        return m_instance;
+        return SingletonCS<PopUiManager>.Instance;
     }
 
     public GameObject ShowPopUI(EN_PopType type, bool isMask)

@@ -1,12 +1,8 @@
 public class SdkManager
 {
-    static SdkManager m_instance;
-
     public static SdkManager GetInstance()
     {
-        if (m_instance == null)
-            m_instance = new SdkManager();
-        return m_instance;
+        return SingletonCS<SdkManager>.Instance;
     }
 
     public bool isShowCheap

@@ -2,13 +2,9 @@ using UnityEngine;
 
 public class VipManage
 {
-    static VipManage m_instance;
-
     public static VipManage GetInstance()
     {
-        if (m_instance == null)
-            m_instance = new VipManage();
-        return m_instance;
+        return SingletonCS<VipManage>.Instance;
     }
 
     public void SetIsBuyVip(bool isBuy)

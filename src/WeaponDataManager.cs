@@ -5,16 +5,9 @@ public class WeaponDataManager
 {
     public const int WEAPON_TYPE_NUM = 4;
 
-    static WeaponDataManager m_instance;
-
     public static WeaponDataManager instance
     {
-        get
-        {
-            if (m_instance == null)
-                m_instance = new WeaponDataManager();
-            return m_instance;
-        }
+        get { return SingletonCS<WeaponDataManager>.Instance; }
     }
 
     ConfigTable m_weapon = new ConfigTable("weapon");
