@@ -144,6 +144,7 @@ public class MainUiControl : MonoBehaviour
         MoneyActivitySave.LoadActivityRmb();
         MoneyActivitySave.LoadAll();
         GlobalLevelData.Instance.m_curScene = "MenuScene";
+        MainFunc.m_mainMenu = MainFunc.m_currentMenu = gameObject;
         m_equipRed = transform.Find("PanelBtm/Imagefuc1/RedState").gameObject;
         m_equipRed.SetActive(false);
         m_backHand = GameObject.Find("TopCanvas/PanelTop/BackBtn/backHand").gameObject;
@@ -156,6 +157,7 @@ public class MainUiControl : MonoBehaviour
         vp_GlobalEvent.Register(EventName.UPDATE_SIGNIN_IMG, updateSignInImage);
         vp_GlobalEvent.Send(EventName.UPDATE_SIGNIN_IMG);
         getTime();
+        GetActivityStates();
         vp_GlobalEvent<bool>.Register(EventName.UPDATE_BACK_HAND, setBackHand);
         vp_GlobalEvent.Register(EventName.CHANGE_SIGN_TIPS, setSignInTipState);
         //检查货币变化状态 更新活动显示
@@ -1218,6 +1220,26 @@ public class MainUiControl : MonoBehaviour
         }
 
     }
+    // Asks the server which activities are open before OnEnable shows their buttons.
+    void GetActivityStates()
+    {
+        NetUtil.Instance.GetActivityState((_cmd, _content) =>
+        {
+            GetActiveInfoRes res = PackCodec.Deserialize<GetActiveInfoRes>(_content);
+            GlobalData.m_collectionActivityIsOpen = res != null && res.status == 0 && res.collect_info.state == 1;
+        }, 1, 2, false);
+        NetUtil.Instance.GetActivityState((_cmd, _content) =>
+        {
+            GetActiveInfoRes res = PackCodec.Deserialize<GetActiveInfoRes>(_content);
+            GlobalData.m_turnActivityIsOpen = res != null && res.status == 0 && res.turntable_info.state == 1;
+        }, 2, 2, false);
+        HttpUtility.Instance.HttpRequest(2, false, true, 0x186DE, new QueryQQActiveReq(), (_cmd, _content) =>
+        {
+            QueryQQActiveRes res = PackCodec.Deserialize<QueryQQActiveRes>(_content);
+            GlobalData.m_qqActivityIsOpen = res != null && res.status == 0 && res.state == 0;
+        });
+    }
+
     private void ShowCollectionActivity()
     {
         DataReportManager.instance.RecordButton("糖果计划");

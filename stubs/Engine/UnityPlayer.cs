@@ -54,6 +54,11 @@ public static class UnityPlayer
                 return Click(args[0]);
             case "call":
                 return Call(args[0], args[1], args.Skip(2).ToList());
+            case "set":
+                FieldInfo field = (FindType(args[0], typeof(object)) ?? throw new ArgumentException("no type " + args[0])).GetField(args[1], BindingFlags.Public | BindingFlags.Static)
+                    ?? throw new ArgumentException("no static field " + args[0] + "." + args[1]);
+                field.SetValue(null, Convert(args[2], field.FieldType));
+                return "set " + args[0] + "." + args[1] + " = " + field.GetValue(null);
             case "send":
                 return "sent " + args[0] + " (" + Raise(vp_GlobalEvent.Listeners(null, args[0]).ToArray(), args.Skip(1)) + " listeners)";
             case "target":
@@ -109,7 +114,7 @@ public static class UnityPlayer
         {
             try
             {
-                found ??= assembly.GetTypes().FirstOrDefault(t => t.Name == name && !t.IsAbstract && baseType.IsAssignableFrom(t));
+                found ??= assembly.GetTypes().FirstOrDefault(t => t.Name == name && (!t.IsAbstract || t.IsSealed) && baseType.IsAssignableFrom(t));
             }
             catch (Exception)
             {
@@ -161,9 +166,14 @@ public static class UnityPlayer
     static object[] Convert(List<string> args, ParameterInfo[] parameters)
     {
         return parameters.Select((p, i) => i >= args.Count ? (p.ParameterType.IsValueType ? Activator.CreateInstance(p.ParameterType) : null)
-            : p.ParameterType == typeof(string) ? args[i]
-            : p.ParameterType.IsEnum ? Enum.Parse(p.ParameterType, args[i], true)
-            : System.Convert.ChangeType(args[i], p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
+            : Convert(args[i], p.ParameterType)).ToArray();
+    }
+
+    static object Convert(string arg, Type type)
+    {
+        return type == typeof(string) ? arg
+            : type.IsEnum ? Enum.Parse(type, arg, true)
+            : System.Convert.ChangeType(arg, type, CultureInfo.InvariantCulture);
     }
 
     static string Describe(GameObject go)

@@ -35,7 +35,7 @@ public class MainMenuGiftTests : IDisposable
         ChannelSdk.ShowCheap = true;
         Buy(K.e_NewBiePre);
         string o = Run(Load, "click CheapGift", "click NewYearGift",
-            "click GunGodGift", "click CheapButton", "call MainUiControl ShowPresent 1");
+            "click GunGodGift", "click CheapButton", "call MainUiControl ShowPresent 1", "call MainFunc back");
         foreach (string s in new[] { "e_CheapGift", "e_FQGift", "e_LQGift", "GoodCheap", "e_BestGod" })
             Assert.Contains(s, o);
         Assert.DoesNotContain("popup", Run("call MainUiControl ShowPresent 3"));

@@ -11,9 +11,8 @@ public class MainMenuTests : System.IDisposable
 
     public void Dispose()
     {
-        Debug.isDebugBuild = FunctionSwitch.m_isDebug = false;
+        Debug.isDebugBuild = false;
         FunctionSwitch.m_isGuide = true;
-        MainFunc.m_currentMenu = null;
     }
 
     static bool On(string p) => TestScene.Find(p).activeSelf;
@@ -62,7 +61,7 @@ public class MainMenuTests : System.IDisposable
         Call("GoCdKey");
         Assert.NotNull(TestScene.Find("CdKeyBoard(Clone)"));
 
-        FunctionSwitch.m_isDebug = true;
+        Debug.isDebugBuild = true;
         Call("GoHelp");
         Assert.False(PlayerPrefs.HasKey("uid"));
     }
@@ -84,12 +83,10 @@ public class MainMenuTests : System.IDisposable
         Assert.True(!On("PanelInfo") && On("PlayerDetailButton") && !On("SettingPanel"));
         Run("click CharacterSwitchButton", back);
         Assert.True(!On("CharacterBuy") && On("CharacterSwitchButton") && !On("SettingPanel"));
-        MainFunc.m_currentMenu = new GameObject("Other");
-        Run(back);
-        Assert.False(On("SettingPanel"));
-        MainFunc.m_currentMenu = null;
-        Run(back);
-        Assert.True(On("SettingPanel"));
+        Run("click DroneButton", back);
+        Assert.False(On("MainUiControl") || On("SettingPanel"));
+        Run("call MainFunc back", back);
+        Assert.True(!On("DroneCanvas(Clone)") && On("SettingPanel"));
     }
 
     [Fact]

@@ -9,7 +9,7 @@ using static TestScene;
 public class ServerActivityTests : IDisposable
 {
     const string ClickCollection = "click CollectionActivityButton", ClickTurnAct = "click SBGift/TurnActButton", ClickQQ = "click QQButton", LoadMenu = "load MainUiControl";
-    bool m_debug = Debug.isDebugBuild, m_c = m_collectionActivityIsOpen, m_t = m_turnActivityIsOpen, m_q = m_qqActivityIsOpen;
+    bool m_debug = Debug.isDebugBuild;
     DateTime m_date = SignInManager.m_serverDate;
     List<object> m_got = new List<object>();
 
@@ -17,15 +17,11 @@ public class ServerActivityTests : IDisposable
     {
         Reset();
         SignInManager.m_serverDate = DateTime.MinValue;
-        m_collectionActivityIsOpen = m_turnActivityIsOpen = m_qqActivityIsOpen = true;
     }
 
     public void Dispose()
     {
         Debug.isDebugBuild = m_debug;
-        m_collectionActivityIsOpen = m_c;
-        m_turnActivityIsOpen = m_t;
-        m_qqActivityIsOpen = m_q;
         SignInManager.m_serverDate = m_date;
     }
 
@@ -33,10 +29,38 @@ public class ServerActivityTests : IDisposable
         GetType().GetMethod("On", BindingFlags.NonPublic | BindingFlags.Instance).MakeGenericMethod(typeof(MainUiControl).Assembly.GetType("pvp." + type)).Invoke(this, new object[] { e });
     void On<A>(string e) => vp_GlobalEvent<A>.Register(e, a => m_got.Add(a));
 
-    static string NoServer(string click)
+    // The menu opens with the activities open, then the server stops answering.
+    static string NoReply(string click)
     {
         Reset();
-        return Run(LoadMenu, click);
+        string closed = ServerAdress.AllAddress;
+        Server();
+        Run(LoadMenu);
+        ServerAdress.AllAddress = closed;
+        return Run(click);
+    }
+
+    [Fact]
+    public void LoadShowsButtonsOfOpenActivitiesOnly()
+    {
+        string[] buttons = { "CollectionActivityButton", "SBGift/TurnActButton", "QQButton" };
+        Server();
+        Run(LoadMenu);
+        Assert.All(buttons, b => Assert.True(Find(b).activeSelf));
+        Reset();
+        GameServerOptions server = Server();
+        server.m_collectState = 2;
+        server.m_turnState = 4;
+        server.m_qqState = 1;
+        Run(LoadMenu);
+        Assert.All(buttons, b => Assert.False(Find(b).activeSelf));
+        Reset();
+        Run(LoadMenu);
+        Assert.All(buttons, b => Assert.False(Find(b).activeSelf));
+        Server();
+        PlayerPrefs.SetInt("qq_exchanged", 1);
+        Run(LoadMenu);
+        Assert.False(Find("QQButton").activeSelf);
     }
 
     [Fact]
@@ -85,12 +109,8 @@ public class ServerActivityTests : IDisposable
         Assert.Contains("活动未开启", Run(ClickCollection));
         Assert.False(m_collectionActivityIsOpen);
         server.m_collectState = 4;
-        m_collectionActivityIsOpen = true;
         Assert.Contains("活动已经结束", Run(ClickCollection));
-        Assert.False(m_collectionActivityIsOpen);
-        Assert.Contains("ignored", NoServer(ClickCollection));
-        m_collectionActivityIsOpen = true;
-        Assert.Contains("网络异常", NoServer(ClickCollection));
+        Assert.Contains("网络异常", NoReply(ClickCollection));
     }
 
     [Fact]
@@ -103,7 +123,7 @@ public class ServerActivityTests : IDisposable
         Assert.Equal(0, PlayerPrefs.GetInt("item_7002"));
         Assert.True(Find("TurnActCanvas(Clone)").activeSelf);
         PlayerPrefs.SetInt("item_7002", 3);
-        Run(ClickTurnAct);
+        Run("call MainFunc back", ClickTurnAct);
         Assert.Equal(3, PlayerPrefs.GetInt("item_7002"));
     }
 
@@ -111,19 +131,17 @@ public class ServerActivityTests : IDisposable
     public void TurnActStatesAndNoReply()
     {
         GameServerOptions server = Server();
+        Run(LoadMenu);
         server.m_turnState = 3;
-        Assert.Contains("活动未开启", Run(LoadMenu, ClickTurnAct));
+        Assert.Contains("活动未开启", Run(ClickTurnAct));
         Assert.False(m_turnActivityIsOpen);
         server.m_turnState = 4;
         Assert.Contains("活动已经结束", Run(ClickTurnAct));
-        Assert.False(m_turnActivityIsOpen);
-        Assert.Contains("ignored", NoServer(ClickTurnAct));
-        m_turnActivityIsOpen = true;
-        Assert.Contains("网络异常", NoServer(ClickTurnAct));
+        Assert.Contains("网络异常", NoReply(ClickTurnAct));
     }
 
     [Fact]
-    public void QQOpensBoardSavesFirstTimeCloseHides()
+    public void QQOpensBoardSavesFirstTimeCloseHidesNoReply()
     {
         GameServerOptions server = Server();
         Listen(EventName.REFRESH_QQ, "QQActiveInfo");
@@ -137,19 +155,6 @@ public class ServerActivityTests : IDisposable
         Assert.Equal(2, m_got.Count);
         Run("target MainUiControl CLOSE_QQ");
         Assert.False(Find("QQButton").activeSelf);
-    }
-
-    [Fact]
-    public void QQButtonOnlyOpenNotExchangedNoReply()
-    {
-        Assert.Contains("网络异常", Run(LoadMenu, ClickQQ));
-        Reset();
-        PlayerPrefs.SetInt("qq_exchanged", 1);
-        Run(LoadMenu);
-        Assert.False(Find("QQButton").activeSelf);
-        Reset();
-        m_qqActivityIsOpen = false;
-        Run(LoadMenu);
-        Assert.False(Find("QQButton").activeSelf);
+        Assert.Contains("网络异常", NoReply(ClickQQ));
     }
 }
