@@ -1233,7 +1233,7 @@ public class MainUiControl : MonoBehaviour
             GetActiveInfoRes res = PackCodec.Deserialize<GetActiveInfoRes>(_content);
             GlobalData.m_turnActivityIsOpen = res != null && res.status == 0 && res.turntable_info.state == 1;
         }, 2, 2, false);
-        HttpUtility.Instance.HttpRequest(2, false, true, 0x186DE, new QueryQQActiveReq(), (_cmd, _content) =>
+        HttpUtility.Instance.HttpRequest(2, false, true, Cmd.QueryQQActive, new QueryQQActiveReq(), (_cmd, _content) =>
         {
             QueryQQActiveRes res = PackCodec.Deserialize<QueryQQActiveRes>(_content);
             GlobalData.m_qqActivityIsOpen = res != null && res.status == 0 && res.state == 0;
