@@ -6,6 +6,7 @@ using System.IO;
 using System.Net;
 using System.Text;
 using System.Threading;
+using Network;
 using ProtoBuf;
 using pvp;
 
@@ -56,11 +57,7 @@ public class GameServer
             uint.TryParse(context.Request.QueryString["cmd"], out cmd);
             object res = Reply(cmd, context.Request.InputStream);
             if (res != null)
-            {
-                MemoryStream stream = new MemoryStream();
-                Serializer.NonGeneric.Serialize(stream, res);
-                reply = stream.ToArray();
-            }
+                reply = PackCodec.Serialize(res);
         }
         context.Response.StatusCode = reply != null ? 200 : 404;
         if (reply != null)

@@ -24,7 +24,6 @@ public class MainMenuGiftTests : IDisposable
         FunctionSwitch.VERSION = m_version;
     }
 
-    static bool On(string path) => Find(path).activeSelf;
     static void Buy(params K[] kinds) => Array.ForEach(kinds, BuyManager.GetInstance().RecordBuy);
     static void Save(string key, int value) => PlayerPrefs.SetInt(key, value);
     static string Today => DateTime.Now.ToString("yyyy-MM-dd");

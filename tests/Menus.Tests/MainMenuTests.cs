@@ -1,6 +1,7 @@
 using Xunit;
 using UnityEngine;
 using UnityEngine.UI;
+using static TestScene;
 
 public class MainMenuTests : System.IDisposable
 {
@@ -15,7 +16,6 @@ public class MainMenuTests : System.IDisposable
         FunctionSwitch.m_isGuide = true;
     }
 
-    static bool On(string p) => TestScene.Find(p).activeSelf;
     static string Sprite(string p) => TestScene.Find(p).GetComponent<Image>().sprite.name;
     static string TextOf(string p) => TestScene.Text(p);
     static string Run(params string[] c) => TestScene.Run(c);

@@ -1,6 +1,7 @@
 using Xunit;
 using UnityEngine;
 using UnityEngine.UI;
+using static TestScene;
 
 public class OnlineRewardTests
 {
@@ -12,8 +13,6 @@ public class OnlineRewardTests
         MainUiControl.m_beginTime = 0;
         vp_GlobalEvent.Register(EventName.PLAYERDATACHANGE, () => m_sent++);
     }
-
-    static bool On(string path) => TestScene.Find(path).activeSelf;
 
     [Fact]
     public void CreateAwardAddsOneIconPerAward()

@@ -61,6 +61,7 @@ static class TestScene
     }
 
     public static GameObject Find(string path) => GameObject.Search(path);
+    public static bool On(string path) => Find(path).activeSelf;
     public static string Text(string path) => Find(path).GetComponent<UnityEngine.UI.Text>().text;
     public static bool Interactable(string path) => Find(path).GetComponent<UnityEngine.UI.Button>().interactable;
 }
