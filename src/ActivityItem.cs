@@ -106,13 +106,13 @@ public class ActivityItem : UnityEngine.MonoBehaviour
     }
 
     /// <summary>
-    /// Time is in seconds; 125.5 shows as "02:06" because the seconds part is rounded by the "00"
-    /// format, not truncated.
+    /// Time is in seconds; 125.5 shows as "02:05" because the seconds part is truncated like the
+    /// minutes, so it never shows 60.
     /// </summary>
     public void UpdateTime(float time)
     {
         if(m_state == EN_ACTIVITYSTATE.Begin)
-            m_timeText.text = string.Format("剩余时间: <color=#00FF00>{0}:{1}</color>",((int)(time / 60)).ToString("00"), (time % 60).ToString("00"));
+            m_timeText.text = string.Format("剩余时间: <color=#00FF00>{0}:{1}</color>",((int)(time / 60)).ToString("00"), ((int)(time % 60)).ToString("00"));
     }
 
     void GetAward()

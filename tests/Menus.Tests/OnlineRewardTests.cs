@@ -33,6 +33,8 @@ public class OnlineRewardTests
         TestScene.Run("load ActivityItem", "call ActivityItem UpdateUI 1 0", "call ActivityItem UpdateTime 125");
         Assert.True(On("ActivityItem/WaitButton"));
         Assert.Equal("剩余时间: <color=#00FF00>02:05</color>", TestScene.Text("ActivityItem/TimeText"));
+        TestScene.Run("call ActivityItem UpdateTime 119.6");
+        Assert.Equal("剩余时间: <color=#00FF00>01:59</color>", TestScene.Text("ActivityItem/TimeText"));
 
         TestScene.Run("call ActivityItem UpdateUI 2 0");
         Assert.True(On("ActivityItem/UnGetButton"));
