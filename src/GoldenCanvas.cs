@@ -247,22 +247,22 @@ public class GoldenCanvas : MonoBehaviour
 
     void EnterGoldenFactory()
     {
-        EnterGoledn(EN_MODETYPE.E_Golden1);
+        EnterGolden(EN_MODETYPE.E_Golden1);
     }
     void EnterCrackShoot()
     {
-        EnterGoledn(EN_MODETYPE.E_Golden2);
+        EnterGolden(EN_MODETYPE.E_Golden2);
     }
     void EnterGoldenZombie()
     {
-        EnterGoledn(EN_MODETYPE.E_Golden3);
+        EnterGolden(EN_MODETYPE.E_Golden3);
     }
     void EnterGoldenBlast()
     {
-        EnterGoledn(EN_MODETYPE.E_Golden4);
+        EnterGolden(EN_MODETYPE.E_Golden4);
     }
 
-    void EnterGoledn(EN_MODETYPE type)
+    void EnterGolden(EN_MODETYPE type)
     { 
         if (CheckGoldenTimes(type))
         {

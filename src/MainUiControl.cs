@@ -264,7 +264,7 @@ public class MainUiControl : MonoBehaviour
         m_handObj[0] = transform.Find("SelectMode/Mode/SceneButton/modeHand").gameObject;
         vp_GlobalEvent<bool>.Register(EventName.SET_HAND, setShowHand);
         vp_GlobalEvent.Register(EventName.ATTENDMONTHDAY, AttendMonthHand);
-        showHand001();
+        refreshShowHand();
 
         //切包后，开启活动
         if (Application.platform == RuntimePlatform.WindowsEditor)
@@ -274,7 +274,7 @@ public class MainUiControl : MonoBehaviour
             BuyCallBackManager.m_isOpenMoneyActivity = true;
         }
     }
-    public void showHand001()
+    public void refreshShowHand()
     {
         setShowHand(isShowHand());
     }
@@ -461,7 +461,7 @@ public class MainUiControl : MonoBehaviour
     /// Back handler: it only acts on the main menu. It closes an open detail or buy panel before
     /// falling back to the settings panel.
     /// </summary>
-    void control()
+    void OnBackFromMain()
     {
         if (MainFunc.m_currentMenu != MainFunc.m_mainMenu)
             return;
@@ -532,16 +532,16 @@ public class MainUiControl : MonoBehaviour
     void OnEnable()
     {
         m_btnValentine.gameObject.SetActive(false);
-        LoadValuentineConfig();
+        LoadValentineConfig();
         AttendMonthHand();
-        showHand001();
+        refreshShowHand();
         OnlineInit();
         m_panelInfo.SetActive(false);
         vp_GlobalEvent<int>.Send("ChangeUIPlayerStateByID", 0);
 
         // Events registered here are unregistered in OnDisable, and those in Awake are
         // unregistered in OnDestroy; keep the pairs matched.
-        vp_TargetEvent.Register(transform, EventName.MAINMENUBACKFROMMAIN, control);
+        vp_TargetEvent.Register(transform, EventName.MAINMENUBACKFROMMAIN, OnBackFromMain);
         vp_GlobalEvent.Register(EventName.PLAYERDATACHANGE, RefreshPresentButtons);
         if (MainFunc.m_effectMainButton)
             MainFunc.m_effectMainButton.SetActive(false);
@@ -631,7 +631,7 @@ public class MainUiControl : MonoBehaviour
         vp_GlobalEvent<int>.Unregister(EventName.SHOW_UPDATE, ShowUpdateBoard);
         vp_GlobalEvent.Unregister(EventName.CHECK_VERSION_UPDATE, CheckVersionUpdate);
         vp_TargetEvent.Unregister(transform, EventName.CLOSE_QQ, CloseQQButton);
-        vp_TargetEvent.Unregister(transform, EventName.MAINMENUBACKFROMMAIN, control);
+        vp_TargetEvent.Unregister(transform, EventName.MAINMENUBACKFROMMAIN, OnBackFromMain);
         vp_GlobalEvent.Unregister(EventName.PLAYERDATACHANGE, RefreshPresentButtons);
 
         m_CheapGiftButton.onClick.RemoveAllListeners();
@@ -1351,19 +1351,19 @@ public class MainUiControl : MonoBehaviour
     /// <summary>
     /// 加载情人节配置
     /// </summary>
-    void LoadValuentineConfig()
+    void LoadValentineConfig()
     {
-        HttpUtility.Instance.HttpRequestTime(3, false, false, SignIn);
+        HttpUtility.Instance.HttpRequestTime(3, false, false, OnGetValentineTime);
     }
 
-    void SignIn(object obj)
+    void OnGetValentineTime(object obj)
     {
         if (null != obj)
         {
             // The reply is expected to be the server time as a string; a null reply leaves the
             // button hidden.
-            System.DateTime s2019 = HttpUtility.StrToDateTime((string)obj);
-            if (GameDefine.CheckActive(s2019))
+            System.DateTime netTime = HttpUtility.StrToDateTime((string)obj);
+            if (GameDefine.CheckActive(netTime))
             {
                 m_btnValentine.gameObject.SetActive(true);
             }
