@@ -35,7 +35,7 @@ public class ActivityItem : UnityEngine.MonoBehaviour
         m_getButton.gameObject.SetActive(false);
         m_waitButton.gameObject.SetActive(false);
 
-        m_timeText.text = string.Format("未开始");
+        m_timeText.text = "未开始";
     }
 
     /// <summary>
@@ -84,7 +84,7 @@ public class ActivityItem : UnityEngine.MonoBehaviour
                 case EN_ACTIVITYSTATE.UnBegin:
                     m_waitButton.gameObject.SetActive(false);
                     m_timeText.gameObject.SetActive(true);
-                    m_timeText.text = string.Format("未开始");
+                    m_timeText.text = "未开始";
                     break;
                 case EN_ACTIVITYSTATE.Begin:
                     m_waitButton.gameObject.SetActive(true);
@@ -127,7 +127,7 @@ public class ActivityItem : UnityEngine.MonoBehaviour
         // State 3 is written first and then read back so the row redraws from the saved value, and
         // a second click finds the claim button hidden.
         SaveManager.Instance.SetOnlineStates(m_id, 3);
-        UpdateUI((int)SaveManager.Instance.OnlineStates[m_id], m_id);
+        UpdateUI(SaveManager.Instance.OnlineStates[m_id], m_id);
 
         AudioMusicManager.PlayEffectByID("UI_button");
         // Awards that hit weapons the player already owns get the weapon tip instead of the

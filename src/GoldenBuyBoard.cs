@@ -41,7 +41,7 @@ public class GoldenBuyBoard : MonoBehaviour
         // The table is keyed by the rank as a string, so rows "1" to "10" must exist.
         needDiamond = golden_buy.Instance().getFloatById(rank.ToString(), "cost_diamond");
         needDiamondText.text = needDiamond.ToString();
-        buyCountText.text = "(今日已购买" + ((int)num - 1).ToString() + "次)";
+        buyCountText.text = "(今日已购买" + (num - 1).ToString() + "次)";
     }
 
     void BuyGoldenTimes()
@@ -57,15 +57,15 @@ public class GoldenBuyBoard : MonoBehaviour
             BuyManager.GetInstance().CostMoney(GameDefine.EN_UnitType.UnitDiamond, needDiamond);
             if (curType == EN_MODETYPE.E_Golden1)
             {
-                DataReportManager.instance.useDiamond(BuyManager.EN_KindType.e_Golden_1_Buy, (int)needDiamond, int.Parse(PlayerDataManager.GetInstance().Diamonds.ToString()));           
+                DataReportManager.instance.useDiamond(BuyManager.EN_KindType.e_Golden_1_Buy, (int)needDiamond, PlayerDataManager.GetInstance().Diamonds);           
             }
             else if (curType == EN_MODETYPE.E_Golden2)
             {
-                DataReportManager.instance.useDiamond(BuyManager.EN_KindType.e_Golden_2_Buy, (int)needDiamond, int.Parse(PlayerDataManager.GetInstance().Diamonds.ToString()));   
+                DataReportManager.instance.useDiamond(BuyManager.EN_KindType.e_Golden_2_Buy, (int)needDiamond, PlayerDataManager.GetInstance().Diamonds);   
             }
             else if (curType == EN_MODETYPE.E_Golden3)
             {
-                DataReportManager.instance.useDiamond(BuyManager.EN_KindType.e_Golden_3_Buy, (int)needDiamond, int.Parse(PlayerDataManager.GetInstance().Diamonds.ToString()));   
+                DataReportManager.instance.useDiamond(BuyManager.EN_KindType.e_Golden_3_Buy, (int)needDiamond, PlayerDataManager.GetInstance().Diamonds);   
             }
             else if (curType == EN_MODETYPE.E_Golden4)
             {

@@ -89,7 +89,7 @@ public class MainUiControl : MonoBehaviour
     {
         AudioMusicManager.PlayEffectByID("UI_button");
         m_settingObject.SetActive(false);
-        GameObject cdKeyBoard = Instantiate(Resources.Load("common/CdKeyBoard")) as GameObject;
+        Instantiate(Resources.Load("common/CdKeyBoard"));
     }
     Text versionText;// 版本以及IP显示
     Button newYearButton;// 春节大礼包
@@ -238,9 +238,7 @@ public class MainUiControl : MonoBehaviour
         m_honorShop.sprite = IconManager.Instance.GetSpriteByImgName("HonorShop_light");
 
         //匹配按钮
-        GameObject m_UIPLayer;
-        m_UIPLayer = gameObject.transform.Find("PanelInfo/UIPlayerController").gameObject;
-        m_UIPlayerButton = m_UIPLayer.GetComponent<Button>();
+        m_UIPlayerButton = transform.Find("PanelInfo/UIPlayerController").GetComponent<Button>();
         m_UIPlayerButton.interactable = false;
         DetailButtonObject = gameObject.transform.Find("PlayerDetailButton").gameObject;
         DetailButtonObject.SetActive(true);
@@ -379,7 +377,7 @@ public class MainUiControl : MonoBehaviour
         if (GlobalData.m_exitToWeapon)
         {
             // The first entry in P_weaponData is assumed to exist here.
-            int weaponId = (int)PlayerDataManager.GetInstance().P_weaponData[0].m_weaponID;
+            int weaponId = PlayerDataManager.GetInstance().P_weaponData[0].m_weaponID;
             MainFunc.gotoWeapon(weaponId);
             GlobalData.m_exitToWeapon = false;
         }
@@ -1195,12 +1193,12 @@ public class MainUiControl : MonoBehaviour
         GameObject loadRes;
         if (SaveManager.Instance.CurDrone() != 0)
         {
-            id = (SaveManager.Instance.CurDrone()).ToString();
+            id = SaveManager.Instance.CurDrone().ToString();
         }
         else
         {
             // 101 is used when no drone is chosen, since a saved value of 0 means none.
-            id = (101).ToString();
+            id = "101";
         }
         resName = uac.Instance().getById(id, "uac_prefab");
         loadRes = Resources.Load("actor/player/" + resName) as GameObject;
@@ -1377,9 +1375,8 @@ public class MainUiControl : MonoBehaviour
 
     private void GetQQConfig()
     {
-        uint _reqCmd = 0x186DE;
         QueryQQActiveReq req = new QueryQQActiveReq();
-        HttpUtility.Instance.HttpRequest(2, false, true, _reqCmd, req, OnGetQQConfig);
+        HttpUtility.Instance.HttpRequest(2, false, true, Cmd.QueryQQActive, req, OnGetQQConfig);
     }
 
     private void OnGetQQConfig(uint _cmd, byte[] _content)
